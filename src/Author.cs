@@ -24,14 +24,14 @@ namespace VL1 {
                 this.pseudonyms = new Index();
                 this.properties = new PropertyList();
 			}
-			public int getID() { return id; }
-			public byte type() { return 0; }
-			public string getName() { return name; }
+			public override int getID() { return id; }
+			public override byte type() { return 0; }
+			public override string getName() { return name; }
 			/// <summary>
 			/// Compares the other name to this one, so sorting puts names in descending order.
 			/// </summary>
-			public int CompareTo(object o) { return ((Record)o).getName().CompareTo(name); }
-			public string save() {
+			public override int CompareTo(object o) { return ((Record)o).getName().CompareTo(name); }
+			public override string save() {
 				StringBuilder sb = new StringBuilder();
 				// Fields are written in a fixed order separated by entryBreak; load reads them
 				// back by position, so both methods must change together.
@@ -53,7 +53,7 @@ namespace VL1 {
                 sb.Append(properties.save());                   sb.Append(RecordKeeper.entryBreak());
                 return sb.ToString();
 			}
-			public void load(string file) {
+			public override void load(string file) {
 				try {
 					// StringSplitOptions.None keeps empty fields, so index positions stay aligned
 					// even when a list saves as empty text.

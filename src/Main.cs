@@ -221,7 +221,7 @@ namespace VL1
 			readingLogs.add(new Log(b.id, c.name, b.pages));
 			if (prefs.openRLOnAdd)
 			{
-				(new ReadingLogs(collections, prefs)).Show();
+				(new ReadingLogs(readingLogs, collections, prefs)).Show();
 			}
 		}
 				#endregion

@@ -1,7 +1,6 @@
 using System;
 using VL1.Col;
 using System.Threading;
-using VL1.Com;
 using Padding = System.Windows.Forms.Padding;
 using System.Diagnostics;
 
