@@ -2,15 +2,10 @@ using System;
 using System.Windows.Forms;
 using VL1.Col;
 using VL1.Rows;
-namespace VL1.Interface { public interface ColorForm { void setColorScheme(); }
-  public class MainDisplay : Form { public MainDisplay(Main m) {} }
-  public class ReadingLogs : Form { public ReadingLogs(Logs l, Collections c, VL1.Interface.Components.Prefs.Prefs p) {} }
-  public class NoteView : Form { public NoteView(Note n) {} }
+namespace VL1.Interface {
   public class ShopView : Form { public ShopView(Main m, int id, Collection c) {} } }
 namespace VL1.Interface.Export { public class HTMLDialog : Form { public HTMLDialog(Main m) {} public bool wasCanceled() { return true; } public string saveDir() { return ""; } public string[] templateLocations() { return null; } public bool[] availableTemplates() { return null; } } }
-namespace VL1.Interface.Components { public interface Progressible { ProgressBar progressBar(); Button button(); void done(int x); }
-  public class ErrorDialog : Form { public ErrorDialog(string a, string b, string c, string d, string e) {} } }
-namespace VL1.Interface.Components.Table { public class BookTable : UserControl { public int getSelectedRow() { return -1; } public void rowSelected(int i) {} public void resetSearchValue() {} } }
+namespace VL1.Interface.Components { public interface Progressible { ProgressBar progressBar(); Button button(); void done(int x); } }
 namespace VL1.Interface.SimpleViews { public class SimpleAuthorView : Form { public SimpleAuthorView(Author a, Collection c, Main m) {} }
  public class SimpleBookView : Form { public SimpleBookView(Book a, Collection c, Main m) {} }
  public class SimpleFullBookView : Form { public SimpleFullBookView(Book a, Collection c, Main m) {} }

@@ -65,6 +65,7 @@ namespace VL1.Interface.Components.Table {
                             this, checkBoxLabel, checkAll, main);
                 } else {
                     imageRows[i].colorNum = colorNum;
+                    imageRows[i].setColorScheme();
                 }
                 imageRows[i].Location = new System.Drawing.Point(0, i * 105);
                 this.Controls.Add(imageRows[i]);

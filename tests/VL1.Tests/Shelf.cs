@@ -1,0 +1,58 @@
+using System.Windows.Forms;
+using VL1.Col;
+using VL1.Interface.Components.Table;
+using VL1.Rows;
+
+namespace VL1.Tests
+{
+    /// <summary>
+    /// A first start's Main whose default collection holds three books.
+    /// </summary>
+    static class Shelf
+    {
+        public static Main withBooks()
+        {
+            Startup.clean();
+            Main main = new Main();
+            Collection c = main.collections.c[0];
+            add(c, "The Hobbit", "J. R. R. Tolkien", "Hardcover", "Allen", 25.5, 310);
+            add(c, "Dune", "Frank Herbert", "Paperback", "Chilton", 9.99, 412);
+            add(c, "Anathem", "Neal Stephenson", "Audio", "Morrow", 14, 937);
+            return main;
+        }
+
+        public static Book add(Collection c, string title, string author, string format, string publisher, double price, int pages)
+        {
+            Book b = new Book(title);
+            c.ds.books.add(b);
+            int a = c.ds.authors.add(new Author(author));
+            b.addAuthor(a, "Author");
+            c.ds.authors.get(a).books.add(b.id);
+            b.format = c.ds.formats.add(new Format(format));
+            b.publisher = c.ds.pubs.add(new Publisher(publisher));
+            b.location = c.ds.locations.getDefault().id;
+            b.currentPrice = price;
+            b.pages = pages;
+            return b;
+        }
+
+        public static BookRowImage row(BookTable table, int i)
+        {
+            return (BookRowImage)table.panel.Controls[i];
+        }
+
+        /// <summary>
+        /// Clicks an item of a row's context menu, such as "deleteToolStripMenuItem".
+        /// </summary>
+        public static void click(BookRowImage row, string item)
+        {
+            row.ContextMenuStrip.Items.Find(item, true)[0].PerformClick();
+        }
+
+        public static void closeOtherWindows()
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                Application.OpenForms[i].Close();
+        }
+    }
+}
