@@ -46,7 +46,15 @@ namespace VL1.Tests
         /// </summary>
         public static void click(BookRowImage row, string item)
         {
-            row.ContextMenuStrip.Items.Find(item, true)[0].PerformClick();
+            foreach (ToolStripItem i in row.ContextMenuStrip.Items)
+            {
+                if (i.Name == item)
+                    i.PerformClick();
+                else if (i is ToolStripMenuItem)
+                    foreach (ToolStripItem sub in ((ToolStripMenuItem)i).DropDownItems)
+                        if (sub.Name == item)
+                            sub.PerformClick();
+            }
         }
 
         public static void closeOtherWindows()
