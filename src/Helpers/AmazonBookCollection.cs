@@ -73,6 +73,8 @@ namespace VL1.Helpers
 						//object.
 						Thread thread = new Thread(new ParameterizedThreadStart(buildBook));
 						thread.Start(doc);
+						// Each book is finished before the next starts and before done(0) shows them.
+						thread.Join();
 					}
 					// This is the first of each ISBN's four progress steps.
 					upPercentDone();

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,8 +23,10 @@ namespace VL1.Tests
                 File.Delete(dir + f);
             foreach (string f in Directory.GetFiles(dir, "*.col"))
                 File.Delete(f);
-            if (Directory.Exists(dir + "temp"))
-                Directory.Delete(dir + "temp", true);
+            // The temp folder, and the cover folders Amazon imports make, named by ISBN.
+            foreach (string d in Directory.GetDirectories(dir))
+                if (Path.GetFileName(d) == "temp" || Regex.IsMatch(Path.GetFileName(d), "^[0-9]{9}[0-9X]$"))
+                    Directory.Delete(d, true);
         }
     }
 }

@@ -144,7 +144,7 @@ namespace VL1.Tests
             Assert.Equal("", value(full, "Format").Text);
             Assert.Equal("", value(full, "Publisher").Text);
             Assert.Equal("", value(full, "Location").Text);
-            Assert.Equal(0, ((ListBox)value(full, "Series")).Items.Count);
+            Assert.Empty(((ListBox)value(full, "Series")).Items);
         }
     }
 }

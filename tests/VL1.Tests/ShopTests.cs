@@ -1,0 +1,221 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using VL1.Col;
+using VL1.Helpers;
+using VL1.Interface;
+using VL1.Interface.Components;
+using VL1.Interface.Components.Table;
+using VL1.Rows;
+using Xunit;
+
+namespace VL1.Tests
+{
+    public class ShopTests : IDisposable
+    {
+        private static int port;
+
+        /// <summary>
+        /// The program reaches the Amazon service stand-in as its HTTP proxy, on a free port here.
+        /// </summary>
+        public ShopTests()
+        {
+            if (port == 0)
+            {
+                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                AmazonService.AmazonService.start(port);
+            }
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+        }
+
+        public void Dispose() { Shelf.closeOtherWindows(); Startup.clean(); }
+
+        /// <summary>
+        /// Runs the window's events until the hits are shown.
+        /// </summary>
+        private static BookTable hits(ShopView shop, BookTable before)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (shop.results == before && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.NotSame(before, shop.results);
+            return shop.results;
+        }
+
+        private static string titles(BookTable t)
+        {
+            string s = "";
+            for (int i = 0; i < t.panel.rowCount(); i++)
+                s += t.panel.getBookAtRow(i).title + ";";
+            return s;
+        }
+
+        private static ShopView open(Main main)
+        {
+            ShopView shop = new ShopView(main, -1, main.collections.c[0]);
+            shop.Show();
+            return shop;
+        }
+
+        private static void search(ShopView shop)
+        {
+            shop.button().PerformClick();
+        }
+
+        [Fact]
+        public void AnAmazonSearchListsTheHitsAndImportCopiesTheCheckedOnes()
+        {
+            Main main = Shelf.withBooks();
+            ShopView shop = open(main);
+            main.prefs.getAmazonReviews = false;
+            shop.title.Text = "hobbit";
+            search(shop);
+            Assert.Equal("The Hobbit;", titles(hits(shop, null)));
+            Assert.Equal(0, shop.results.panel.getBookAtRow(0).review.size());
+            main.prefs.getAmazonReviews = true;
+
+            shop.title.Text = "";
+            shop.author.Text = "Frank Herbert";
+            search(shop);
+            BookTable t = hits(shop, shop.results);
+            Assert.Equal("Children of Dune;Dune;Dune Messiah;", titles(t));
+            Book dune = t.panel.getBookAtRow(1);
+            Assert.Equal(3, dune.media.size());
+            Assert.NotEqual(-1, dune.coverPic);
+            Assert.Equal(528, dune.pages);
+            Assert.Equal(7.49, dune.currentPrice);
+            Assert.Equal("Illustrator", dune.typeAt(0));
+
+            Shelf.row(t, 1).check();
+            Shelf.row(t, 2).check();
+            shop.Controls.OfType<Button>().Single(b => b.Text == "Import").PerformClick();
+            Collection c = main.collections.c[0];
+            Assert.Equal(5, c.ds.books.size());
+            main.close();
+
+            Main again = new Main();
+            c = again.collections.c[0];
+            Assert.Equal("The Hobbit;Dune;Anathem;Dune;Dune Messiah;", string.Concat(Enumerable.Range(0, 5).Select(i => c.ds.books.bookAt(i).title + ";")));
+            Book imported = c.ds.books.bookAt(3);
+            Assert.Equal("John Schoenherr, Frank Herbert", c.ds.authors.display(imported.getAuthorIndex()));
+            Assert.Equal("Illustrator", imported.typeAt(0));
+            Assert.True(c.ds.authors.get(imported.authorAt(1)).books.contains(imported.id));
+            Assert.Equal("Paperback", c.ds.formats.get(imported.format).name);
+            Assert.Equal("Ace", c.ds.pubs.get(imported.publisher).name);
+            Assert.StartsWith("Set on the desert planet Arrakis", c.ds.notes.get(imported.review.elementAt(0)).note);
+            Assert.Equal("Large Cover", c.ds.media.get(imported.coverPic).descr);
+            Assert.True(File.Exists(c.ds.media.get(imported.coverPic).location));
+        }
+    
+        /// <summary>
+        /// Runs the search, closing the modal dialog it may show; returns that dialog's lines.
+        /// </summary>
+        private static string[] searchClosingDialog(ShopView shop)
+        {
+            string[] lines = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                ErrorDialog d = Application.OpenForms.OfType<ErrorDialog>().FirstOrDefault();
+                if (d != null)
+                {
+                    lines = new string[] { d.Text }.Concat(d.Controls[0].Controls.Cast<Control>().Select(l => l.Text)).ToArray();
+                    d.Close();
+                }
+            };
+            timer.Start();
+            search(shop);
+            timer.Stop();
+            return lines;
+        }
+
+        [Fact]
+        public void XMLDocReadsLocalNamesAndGivesNullOrEmptyForWhatIsMissing()
+        {
+            XMLDoc doc = new XMLDoc("<a:ItemLookupResponse xmlns:a='urn:x'><a:Items><a:Request/><a:Item>"
+                + "<a:Creator Role='Editor'>Ann</a:Creator></a:Item></a:Items></a:ItemLookupResponse>");
+            Assert.True(AmazonBookCollection.isValidResponse(doc));
+            Assert.Equal("Ann", doc.getFirst("Creator").value_Renamed);
+            Assert.Equal("Editor", doc.getFirst("Creator").extra[0]);
+            Assert.Null(doc.getTags("Author"));
+            Assert.Empty(doc.getFirst("Item").getTagArray("Author"));
+            Assert.Null(doc.getTag(new string[] { "?xml", "ItemLookupResponse", "Nope", "Item" }));
+            Assert.False(AmazonBookCollection.isValidResponse(new XMLDoc("")));
+        }
+
+        [Fact]
+        public void ASearchWithNoFieldsOrNoMatchShowsNoResultsFound()
+        {
+            ShopView shop = open(Shelf.withBooks());
+            Assert.Equal(new string[] { "Sorry", "No results found" }, searchClosingDialog(shop));
+            shop.author.Text = "Nobody At All";
+            Assert.Equal(new string[] { "Sorry", "No results found" }, searchClosingDialog(shop));
+            Assert.Null(shop.results);
+        }
+
+        [Fact]
+        public void SimilarItemsSearchesAmazonForTheBooksFirstAuthor()
+        {
+            Main main = Shelf.withBooks();
+            BookTable t = (BookTable)new MainDisplay(main).Controls.OfType<TabControl>().First().TabPages[0].Controls[0];
+            Shelf.click(Shelf.row(t, 1), "similarItemsToolStripMenuItem");
+            ShopView shop = Application.OpenForms.OfType<ShopView>().Single();
+            Assert.Equal("Frank Herbert", shop.author.Text);
+            Assert.Equal("Children of Dune;Dune;Dune Messiah;", titles(hits(shop, null)));
+        }
+
+        [Fact]
+        public void TheOtherStoresOpenTheBrowserOnTheirSearchOrShowTheirPageInTheWindow()
+        {
+            // An IExplore.exe of the test's own, first on PATH, notes the address it is started with.
+            string bin = Path.Combine(Path.GetTempPath(), "vl1-browser");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(bin + "/IExplore.exe", "#!/bin/sh\necho \"$1\" >> " + bin + "/started\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/IExplore.exe").WaitForExit();
+            File.Delete(bin + "/started");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                ShopView shop = open(Shelf.withBooks());
+                shop.title.Text = "Dune Messiah";
+                shop.author.Text = "Frank Herbert";
+                shop.store.SelectedIndex = 1;
+                search(shop);
+                shop.store.SelectedIndex = 3;
+                search(shop);
+                for (int i = 0; i < 100 && (!File.Exists(bin + "/started") || File.ReadAllLines(bin + "/started").Length < 2); i++)
+                    System.Threading.Thread.Sleep(50);
+                Assert.Equal(new string[] {
+                    "http://www.anrdoezrs.net/interactive?pid=YOUR_PID&aid=YOUR_AID&url=http://www.abebooks.com/servlet/SearchResults&tn=Dune%20Messiah&an=Frank%20Herbert",
+                    "http://books.search.ebay.com/Dune%20Messiah+Frank%20Herbert" }, File.ReadAllLines(bin + "/started"));
+
+                Assert.False(shop.browser.Visible);
+                shop.store.SelectedIndex = 2;
+                search(shop);
+                Assert.True(shop.browser.Visible);
+                shop.store.SelectedIndex = 0;
+                search(shop);
+                Assert.False(shop.browser.Visible);
+                hits(shop, null);
+                shop.store.SelectedIndex = 4;
+                search(shop);
+                Assert.True(shop.browser.Visible);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+    }
+}
