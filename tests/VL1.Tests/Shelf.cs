@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows.Forms;
 using VL1.Col;
 using VL1.Interface.Components.Table;
@@ -61,6 +63,32 @@ namespace VL1.Tests
         {
             for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 Application.OpenForms[i].Close();
+        }
+    
+        private static string bin = Path.Combine(Path.GetTempPath(), "vl1-browser");
+
+        /// <summary>
+        /// Puts an IExplore.exe of the test's own first on PATH; it notes each address it is started
+        /// with, one line each.
+        /// </summary>
+        public static void fakeBrowser()
+        {
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(bin + "/IExplore.exe", "#!/bin/sh\nprintf '%s\\n' \"$1\" >> " + bin + "/started\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/IExplore.exe").WaitForExit();
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(bin + ":"))
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            File.Delete(bin + "/started");
+        }
+
+        /// <summary>
+        /// The addresses the browser was started with, once there are count of them.
+        /// </summary>
+        public static string[] browserStarted(int count)
+        {
+            for (int i = 0; i < 100 && (!File.Exists(bin + "/started") || File.ReadAllLines(bin + "/started").Length < count); i++)
+                System.Threading.Thread.Sleep(50);
+            return File.Exists(bin + "/started") ? File.ReadAllLines(bin + "/started") : new string[0];
         }
     }
 }

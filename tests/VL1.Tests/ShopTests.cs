@@ -177,45 +177,29 @@ namespace VL1.Tests
         [Fact]
         public void TheOtherStoresOpenTheBrowserOnTheirSearchOrShowTheirPageInTheWindow()
         {
-            // An IExplore.exe of the test's own, first on PATH, notes the address it is started with.
-            string bin = Path.Combine(Path.GetTempPath(), "vl1-browser");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(bin + "/IExplore.exe", "#!/bin/sh\necho \"$1\" >> " + bin + "/started\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/IExplore.exe").WaitForExit();
-            File.Delete(bin + "/started");
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try
-            {
-                ShopView shop = open(Shelf.withBooks());
-                shop.title.Text = "Dune Messiah";
-                shop.author.Text = "Frank Herbert";
-                shop.store.SelectedIndex = 1;
-                search(shop);
-                shop.store.SelectedIndex = 3;
-                search(shop);
-                for (int i = 0; i < 100 && (!File.Exists(bin + "/started") || File.ReadAllLines(bin + "/started").Length < 2); i++)
-                    System.Threading.Thread.Sleep(50);
-                Assert.Equal(new string[] {
-                    "http://www.anrdoezrs.net/interactive?pid=YOUR_PID&aid=YOUR_AID&url=http://www.abebooks.com/servlet/SearchResults&tn=Dune%20Messiah&an=Frank%20Herbert",
-                    "http://books.search.ebay.com/Dune%20Messiah+Frank%20Herbert" }, File.ReadAllLines(bin + "/started"));
+            Shelf.fakeBrowser();
+            ShopView shop = open(Shelf.withBooks());
+            shop.title.Text = "Dune Messiah";
+            shop.author.Text = "Frank Herbert";
+            shop.store.SelectedIndex = 1;
+            search(shop);
+            Assert.Equal("http://www.anrdoezrs.net/interactive?pid=YOUR_PID&aid=YOUR_AID&url=http://www.abebooks.com/servlet/SearchResults&tn=Dune%20Messiah&an=Frank%20Herbert",
+                Shelf.browserStarted(1)[0]);
+            shop.store.SelectedIndex = 3;
+            search(shop);
+            Assert.Equal("http://books.search.ebay.com/Dune%20Messiah+Frank%20Herbert", Shelf.browserStarted(2)[1]);
 
-                Assert.False(shop.browser.Visible);
-                shop.store.SelectedIndex = 2;
-                search(shop);
-                Assert.True(shop.browser.Visible);
-                shop.store.SelectedIndex = 0;
-                search(shop);
-                Assert.False(shop.browser.Visible);
-                hits(shop, null);
-                shop.store.SelectedIndex = 4;
-                search(shop);
-                Assert.True(shop.browser.Visible);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
+            Assert.False(shop.browser.Visible);
+            shop.store.SelectedIndex = 2;
+            search(shop);
+            Assert.True(shop.browser.Visible);
+            shop.store.SelectedIndex = 0;
+            search(shop);
+            Assert.False(shop.browser.Visible);
+            hits(shop, null);
+            shop.store.SelectedIndex = 4;
+            search(shop);
+            Assert.True(shop.browser.Visible);
         }
     }
 }
