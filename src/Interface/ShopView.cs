@@ -153,10 +153,11 @@ namespace VL1.Interface
         {
             if (results == null)
                 return;
+            Collection hits = helper.aBCDone();
             Index checkedBooks = results.panel.getAllCheckedRows();
             for (int i = 0; i < checkedBooks.size(); i++)
             {
-                collection.importBook(helper.aBCDone().ds.books.get(checkedBooks.elementAt(i)), helper.aBCDone());
+                collection.importBook(hits.ds.books.get(checkedBooks.elementAt(i)), hits);
             }
         }
     }

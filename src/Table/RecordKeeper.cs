@@ -64,12 +64,21 @@ namespace VL1.Table
         /// </summary>
         public Record getRecord(int id)
         {
+            int i = find(id);
+            return (i == -1) ? null : recordAt(i);
+        }
+
+        /// <summary>
+        /// The position of the record with this id, or -1.
+        /// </summary>
+        private int find(int id)
+        {
             for (int i = 0; i < records.size(); i++)
             {
                 if (recordAt(i).getID() == id)
-                    return recordAt(i);
+                    return i;
             }
-            return null;
+            return -1;
         }
 
         public Record recordAt(int index)
@@ -84,14 +93,9 @@ namespace VL1.Table
 
         public void remove(int id)
         {
-            for (int i = 0; i < records.size(); i++)
-            {
-                if (recordAt(i).getID() == id)
-                {
-                    records.removeElementAt(i);
-                    return;
-                }
-            }
+            int i = find(id);
+            if (i != -1)
+                records.removeElementAt(i);
         }
 
         /// <summary>
