@@ -13,7 +13,8 @@ namespace VL1.Tests
 {
     public class ExportTests : IDisposable
     {
-        private static string dir = Path.Combine(Path.GetTempPath(), "vl1-export") + "/";
+        // Like the dialog's default folder it ends in a backslash, and its name has a space.
+        private static string dir = Path.Combine(Path.GetTempPath(), "vl1 export") + "\\";
 
         public ExportTests()
         {
@@ -84,7 +85,7 @@ namespace VL1.Tests
             Assert.Contains("<A href='" + dir + "b0.html'>The Hobbit</A>", File.ReadAllText(dir + "index.html"));
             Assert.Contains("Successfully created 3 book web pages.", report());
             Assert.Contains("Successfully created 0 series web pages.", report());
-            Assert.Equal(dir + "index.html", Shelf.browserStarted(1)[0]);
+            Assert.Equal(new string[] { dir + "index.html" }, Shelf.browserStarted(1));
         }
 
         [Fact]
@@ -103,6 +104,8 @@ namespace VL1.Tests
             });
             Assert.Contains("Error: Unable to find Book Template at /nowhere/book.html.  No Book pages created.", report());
             Assert.DoesNotContain("character", report());
+            Assert.DoesNotContain("book web pages", report());
+            Assert.DoesNotContain("</P><BR></P><BR>", File.ReadAllText(dir + "index.html"));
             Assert.Empty(Directory.GetFiles(dir, "b*.html"));
             Assert.True(File.Exists(dir + "a0.html"));
         }

@@ -198,10 +198,9 @@ namespace VL1.Interface.Export
                     // content.
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.authors.size().ToString() + " author web pages.\n");
             }
-            // Each kind's index section closes its paragraph here.
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.authors.size().ToString() + " author web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Books.</summary>
@@ -480,9 +479,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.books.size().ToString() + " book web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.books.size().ToString() + " book web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Characters.</summary>
@@ -544,9 +543,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.chars.size().ToString() + " character web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.chars.size().ToString() + " character web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Notes.</summary>
@@ -591,9 +590,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.notes.size().ToString() + " note web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.notes.size().ToString() + " note web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Publishers.</summary>
@@ -651,9 +650,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.pubs.size().ToString() + " publisher web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.pubs.size().ToString() + " publisher web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Series'.</summary>
@@ -719,9 +718,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.series.size().ToString() + " series web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.series.size().ToString() + " series web pages.\n");
         }
 
         /// <summary>Creates a web page for all of the Collection's Works.</summary>
@@ -795,9 +794,9 @@ namespace VL1.Interface.Export
                     }
                     VL1.Helpers.FileHelper.writeFile(fileName, page + this.vlTag());
                 }
+                index.Append("</P><BR>");
+                this.report.Append("Successfully created " + c.ds.works.size().ToString() + " work web pages.\n");
             }
-            index.Append("</P><BR>");
-            this.report.Append("Successfully created " + c.ds.works.size().ToString() + " work web pages.\n");
         }
 
         /// <summary>Shows the report of the exportation.</summary>
@@ -817,7 +816,7 @@ namespace VL1.Interface.Export
             VL1.Helpers.FileHelper.writeFile(dir + "index.html", index.ToString());
             // Opens the index in Internet Explorer by executable name. IExplore.exe has to be
             // found by Process.Start for this to work.
-            Process.Start("IExplore.exe", dir + "index.html");
+            Process.Start("IExplore.exe", "\"" + dir + "index.html\"");
         }
 
         /// <summary>Creates a table made of book titles.</summary>
