@@ -46,9 +46,12 @@ namespace VL1.Helpers
 			// incr is never applied.
 			incr = 100.0 / (isbns.Length * 4);
 			percentDone = 0;
-			controller.progressBar().Value = 0;
-
-			controller.button().Enabled = false;
+			// Run is on its own thread; the bar and the button are set on the window's thread.
+			controller.progressBar().BeginInvoke(new MethodInvoker(delegate
+			{
+				controller.progressBar().Value = 0;
+				controller.button().Enabled = false;
+			}));
 
 			try
 			{
@@ -414,7 +417,8 @@ namespace VL1.Helpers
 			percentDone += incr;
 			// The progress value is truncated to an int. Example: 3 ISBNs give incr ≈ 8.33, and
 			// after 12 steps the value is 99 or 100, depending on rounding.
-			controller.progressBar().Value = (int)percentDone;
+			int value = (int)percentDone;
+			controller.progressBar().BeginInvoke(new MethodInvoker(delegate { controller.progressBar().Value = value; }));
 		}
 		/// <summary>
 		/// The &amp;lt; and &amp;gt; entities are decoded first, so that "&amp;lt;BR&amp;gt;" also

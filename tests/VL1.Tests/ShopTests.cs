@@ -32,6 +32,8 @@ namespace VL1.Tests
                 AmazonService.AmazonService.start(port);
             }
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+            // As under a debugger on Windows: a control set from another thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
         }
 
         public void Dispose() { Shelf.closeOtherWindows(); Startup.clean(); }
