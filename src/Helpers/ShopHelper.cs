@@ -119,27 +119,26 @@ namespace VL1.Helpers
 		private void  shopAtAmazon(string[] parameters)
 		{
 			string amazonRequest = "http://webservices.amazon.com/onca/xml?Service=AWSECommerceService&AWSAccessKeyId=YOUR_AWS_ACCESS_KEY_ID&Operation=ItemSearch&SearchIndex=Books&ResponseGroup=Small,Images";
-			// Unlike the other stores, the terms are appended here without escaping, so spaces or
-			// "&" in a term reach the request as typed.
+			// Each term is escaped, as for the other stores, so a space or "&" stays inside its field.
 			if (parameters[0].CompareTo("") != 0)
 			{
-				amazonRequest += "&Keywords=" + parameters[0];
+				amazonRequest += "&Keywords=" + formatForWeb(parameters[0]);
 			}
 			if (parameters[1].CompareTo("") != 0)
 			{
-				amazonRequest += "&Title=" + parameters[1];
+				amazonRequest += "&Title=" + formatForWeb(parameters[1]);
 			}
 			if (parameters[2].CompareTo("") != 0)
 			{
-				amazonRequest += "&Author=" + parameters[2];
+				amazonRequest += "&Author=" + formatForWeb(parameters[2]);
 			}
 			if (parameters[3].CompareTo("") != 0)
 			{
-				amazonRequest += "&Publisher=" + parameters[3];
+				amazonRequest += "&Publisher=" + formatForWeb(parameters[3]);
 			}
 			if (parameters[4].CompareTo("") != 0)
 			{
-				amazonRequest += "&ASIN=" + parameters[4];
+				amazonRequest += "&ASIN=" + formatForWeb(parameters[4]);
 			}
 			// The search runs on the calling thread and blocks it until the product service
 			// answers.

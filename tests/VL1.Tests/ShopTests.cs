@@ -162,6 +162,10 @@ namespace VL1.Tests
             Assert.Equal(new string[] { "Sorry", "No results found" }, searchClosingDialog(shop));
             shop.author.Text = "Nobody At All";
             Assert.Equal(new string[] { "Sorry", "No results found" }, searchClosingDialog(shop));
+            // Not "Harper" Perennial's books: the "&" stays in the term.
+            shop.author.Text = "";
+            shop.publisher.Text = "Harper & Row";
+            Assert.Equal(new string[] { "Sorry", "No results found" }, searchClosingDialog(shop));
             Assert.Null(shop.results);
         }
 
