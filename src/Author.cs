@@ -28,9 +28,9 @@ namespace VL1 {
 			public override byte type() { return 0; }
 			public override string getName() { return name; }
 			/// <summary>
-			/// Compares the other name to this one, so sorting puts names in descending order.
+			/// Compares this name to the other one, so sorting puts names in ascending order.
 			/// </summary>
-			public override int CompareTo(object o) { return ((Record)o).getName().CompareTo(name); }
+			public override int CompareTo(object o) { return name.CompareTo(((Record)o).getName()); }
 			public override string save() {
 				StringBuilder sb = new StringBuilder();
 				// Fields are written in a fixed order separated by entryBreak; load reads them

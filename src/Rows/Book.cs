@@ -88,7 +88,7 @@ namespace VL1.Rows
 
         public override String getName() { return title; }
 
-        public override int CompareTo(Object o) { return ((Record)o).getName().CompareTo(title); }
+        public override int CompareTo(Object o) { return title.CompareTo(((Record)o).getName()); }
 
         /// <summary>
         /// Fields go in a fixed order, each followed by a break; the roles come last, one field for

@@ -46,7 +46,7 @@ namespace VL1.Rows
 
         public override int CompareTo(Object o)
         {
-            return ((Record)o).getName().CompareTo(name);
+            return name.CompareTo(((Record)o).getName());
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace VL1.Rows
 
         public override String getName() { return descr; }
 
-        public override int CompareTo(Object o) { return ((Record)o).getName().CompareTo(descr); }
+        public override int CompareTo(Object o) { return descr.CompareTo(((Record)o).getName()); }
 
         public override String save()
         {

@@ -24,7 +24,7 @@ namespace VL1.Rows
 
         public override String getName() { return note; }
 
-        public override int CompareTo(Object o) { return ((Record)o).getName().CompareTo(note); }
+        public override int CompareTo(Object o) { return note.CompareTo(((Record)o).getName()); }
 
         public override String save()
         {

@@ -33,7 +33,7 @@ namespace VL1.Rows
 
         public override String getName() { return name; }
 
-        public override int CompareTo(Object o) { return ((Record)o).getName().CompareTo(name); }
+        public override int CompareTo(Object o) { return name.CompareTo(((Record)o).getName()); }
 
         public override String save()
         {

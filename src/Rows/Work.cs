@@ -53,12 +53,11 @@ namespace VL1.Rows
         }
 
         /// <summary>
-        /// The sign comes from comparing the other record's name against this one's, not this one's
-        /// against the other's.
+        /// Compares this name to the other record's, so works sort by name in ascending order.
         /// </summary>
         public override int CompareTo(Object o)
         {
-            return ((Record)o).getName().CompareTo(name);
+            return name.CompareTo(((Record)o).getName());
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using VL1.Col;
 using VL1.Helpers;
 using VL1.Rows;
@@ -85,6 +86,17 @@ namespace VL1.Tests
 
             // Ids go on from the highest one read, so a new book does not take an old id.
             Assert.Equal(2, c2.ds.books.add(new Book("Next")));
+        }
+
+        [Fact]
+        public void RecordsSortByNameFromAToZ()
+        {
+            Genre[] genres = { new Genre("Poetry"), new Genre("Drama"), new Genre("Fantasy") };
+            Work[] works = { new Work("Dune"), new Work("Anathem") };
+            Array.Sort(genres);
+            Array.Sort(works);
+            Assert.Equal(new string[] { "Drama", "Fantasy", "Poetry" }, genres.Select(g => g.name));
+            Assert.Equal("Anathem", works[0].name);
         }
     }
 }
