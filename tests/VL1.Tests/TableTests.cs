@@ -63,8 +63,10 @@ namespace VL1.Tests
                 Assert.Equal(ColorHelper.getSet(0)[i % 2 * 2], Shelf.row(t, i).BackColor);
 
             TextBox search = t.Controls[1].Controls.OfType<TextBox>().First();
+            BookRowImage old = Shelf.row(t, 0);
             search.Text = "dun";
             Assert.Equal("Dune;", titles(t));
+            Assert.True(old.IsDisposed);
             search.Text = "nothing like it";
             Assert.Equal(0, t.panel.rowCount());
             search.Text = "";

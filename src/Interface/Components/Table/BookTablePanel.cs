@@ -76,6 +76,10 @@ namespace VL1.Interface.Components.Table {
         }
 
         public void reset(Index newBookIndices) {
+            // The old rows are replaced, so their windows are let go.
+            for (int i = 0; i < imageRows.Length; i ++) {
+                imageRows[i].Dispose();
+            }
             bookIndices = newBookIndices;
             myResize = true;
             this.Height = 105 * bookIndices.size();
