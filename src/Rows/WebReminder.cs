@@ -14,7 +14,7 @@ namespace VL1.Rows
 
         public WebReminder(String url):base()
         {
-            if (url.StartsWith("http://")) this.url = url;
+            if (url.StartsWith("http://") || url.StartsWith("https://")) this.url = url;
             else this.url = "http://" + url;
             this.lastTimeChecked = new Date().time;
             this.seen = true;

@@ -46,6 +46,7 @@ namespace VL1.Tests
             main.prefs.openRLOnAdd = false;
             main.reminders.reminders.add(new Reminder("Return Dune", 46000));
             main.reminders.webReminders.add(new WebReminder("127.0.0.1/page"));
+            main.reminders.webReminders.add(new WebReminder("https://127.0.0.1/page"));
             main.readingLogs.add(new Log(b.id, c.name, 412));
             main.recommend.titles.add("Children of Dune");
             main.close();
@@ -80,6 +81,7 @@ namespace VL1.Tests
             Assert.False(again.prefs.openRLOnAdd);
             Assert.Equal("Return Dune", ((Reminder)again.reminders.reminders.elementAt(0)).name);
             Assert.Equal("http://127.0.0.1/page", ((WebReminder)again.reminders.webReminders.elementAt(0)).url);
+            Assert.Equal("https://127.0.0.1/page", ((WebReminder)again.reminders.webReminders.elementAt(1)).url);
             Assert.Equal(412, again.readingLogs.logAt(0).pages);
             Assert.Equal(c.name, again.readingLogs.logAt(0).collectionName);
             Assert.Equal("Children of Dune", again.recommend.titles.elementAt(0));
