@@ -370,8 +370,9 @@ namespace VL1
 		/// </summary>
 		public void close()
 		{
-			// A failure at any step ends the save. Files written before that point stay on disk,
-			// and the files after it are not written.
+			// A file that cannot be written does not stop the others; the user is told when
+			// anything was not saved.
+			bool saved = true;
 			try
 			{
 				// create string for saving the Main
@@ -387,28 +388,35 @@ namespace VL1
 					// lists those paths in the same order. Removing a collection renumbers the
 					// ones after it. On the next load, loadMain rebuilds the collections in this
 					// order from these paths.
-					collections.c[i].close(register, collectionDir + i + ".col");
+					saved &= collections.c[i].close(register, collectionDir + i + ".col");
 					fileOut.Append(collectionDir + i + ".col" + RecordKeeper.entryBreak());
 				}
 				
 				// save the Main
-				FileHelper.writeFile(collectionDir + "main.vl", fileOut.ToString());
+				saved &= FileHelper.writeFile(collectionDir + "main.vl", fileOut.ToString());
 				
 				// save the Prefs
-				prefs.save(collectionDir + "prefs.vl");
+				saved &= prefs.save(collectionDir + "prefs.vl");
 				// save the Reminders
-				reminders.save(collectionDir + "rem.vl");
+				saved &= reminders.save(collectionDir + "rem.vl");
 				// save the Logs
-				readingLogs.save(collectionDir + "logs.vl");
+				saved &= readingLogs.save(collectionDir + "logs.vl");
 				// save the Recommends
-				recommend.save(collectionDir + "rec.vl");
+				saved &= recommend.save(collectionDir + "rec.vl");
 				
 				// The temp folder is removed only after every file has been saved.
-				FileHelper.delDir(collectionDir + "temp\\");
+				if (saved)
+				{
+					FileHelper.delDir(collectionDir + "temp\\");
+				}
 			}
 			catch (Exception)
 			{
-				// ignore and close
+				saved = false;
+			}
+			if (!saved)
+			{
+				new VL1.Interface.Components.ErrorDialog("Sorry", "Not everything could be saved", "", "", "OK").ShowDialog();
 			}
 		}
 		

@@ -44,14 +44,15 @@ namespace VL1.Col
         }
 
         /// <summary>
-        /// Writes the collection to its folder and packs the folder into the .col file at path.
+        /// Writes the collection to its folder and packs the folder into the .col file at path;
+        /// false when either could not be written.
         /// </summary>
-        public void close(Register register, string path)
+        public bool close(Register register, string path)
         {
             FileHelper.delDir(dir);
-            FileHelper.writeFile(dir + "collection.vl", RecordKeeper.replaceBreaks(name) + RecordKeeper.entryBreak() + ds.isOpen + RecordKeeper.entryBreak());
+            bool written = FileHelper.writeFile(dir + "collection.vl", RecordKeeper.replaceBreaks(name) + RecordKeeper.entryBreak() + ds.isOpen + RecordKeeper.entryBreak());
             ds.save(dir);
-            FileHelper.compress(dir, path);
+            return FileHelper.compress(dir, path) && written;
         }
 
         /// <summary>

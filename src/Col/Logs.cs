@@ -34,14 +34,14 @@ namespace VL1.Col
             return (Log)logs.elementAt(index);
         }
 
-        public void save(string path)
+        public bool save(string path)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < logs.size(); i++)
             {
                 sb.Append(RecordKeeper.replaceBreaks(logAt(i).save()) + RecordKeeper.entryBreak());
             }
-            FileHelper.writeFile(path, sb.ToString());
+            return FileHelper.writeFile(path, sb.ToString());
         }
 
         public void load(string path)

@@ -28,14 +28,14 @@ namespace VL1.Col
             }
         }
 
-        public void save(string path)
+        public bool save(string path)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < titles.size(); i++)
             {
                 sb.Append(RecordKeeper.replaceBreaks((string)titles.elementAt(i)) + RecordKeeper.entryBreak());
             }
-            FileHelper.writeFile(path, sb.ToString());
+            return FileHelper.writeFile(path, sb.ToString());
         }
     }
 }

@@ -20,7 +20,7 @@ namespace VL1.Col
             webReminders = new Vector();
         }
 
-        public void save(string path)
+        public bool save(string path)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < reminders.size(); i++)
@@ -33,7 +33,7 @@ namespace VL1.Col
                 sb.Append("W" + RecordKeeper.entryBreak());
                 sb.Append(RecordKeeper.replaceBreaks(((WebReminder)webReminders.elementAt(i)).save()) + RecordKeeper.entryBreak());
             }
-            FileHelper.writeFile(path, sb.ToString());
+            return FileHelper.writeFile(path, sb.ToString());
         }
 
         /// <summary>

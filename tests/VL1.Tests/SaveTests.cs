@@ -91,6 +91,20 @@ namespace VL1.Tests
         }
 
         [Fact]
+        public void AFileThatCannotBeWrittenIsReportedAndTheOthersAreSaved()
+        {
+            Main main = new Main();
+            main.recommend.titles.add("Dune");
+            // prefs.vl cannot be written where a folder has its name.
+            Directory.CreateDirectory(Startup.dir + "prefs.vl");
+            string[] lines = Shelf.closingDialog(main.close);
+            Directory.Delete(Startup.dir + "prefs.vl");
+            Assert.Equal(new string[] { "Sorry", "Not everything could be saved" }, lines);
+            Assert.True(Directory.Exists(Startup.dir + "temp"));
+            Assert.Equal("Dune", new Main().recommend.titles.elementAt(0));
+        }
+
+        [Fact]
         public void RecordsSortByNameFromAToZ()
         {
             Genre[] genres = { new Genre("Poetry"), new Genre("Drama"), new Genre("Fantasy") };

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using VL1.Col;
+using VL1.Interface.Components;
 using VL1.Interface.Components.Table;
 using VL1.Rows;
 
@@ -57,6 +59,29 @@ namespace VL1.Tests
                         if (sub.Name == item)
                             sub.PerformClick();
             }
+        }
+
+        /// <summary>
+        /// Runs the action, closing the modal ErrorDialog it may show; returns that dialog's lines.
+        /// </summary>
+        public static string[] closingDialog(MethodInvoker action)
+        {
+            string[] lines = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                ErrorDialog d = Application.OpenForms.OfType<ErrorDialog>().FirstOrDefault();
+                if (d != null)
+                {
+                    lines = new string[] { d.Text }.Concat(d.Controls[0].Controls.Cast<Control>().Select(l => l.Text)).ToArray();
+                    d.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return lines;
         }
 
         public static void closeOtherWindows()

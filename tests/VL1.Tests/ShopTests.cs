@@ -118,27 +118,9 @@ namespace VL1.Tests
             Assert.True(File.Exists(c.ds.media.get(imported.coverPic).location));
         }
     
-        /// <summary>
-        /// Runs the search, closing the modal dialog it may show; returns that dialog's lines.
-        /// </summary>
         private static string[] searchClosingDialog(ShopView shop)
         {
-            string[] lines = null;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                ErrorDialog d = Application.OpenForms.OfType<ErrorDialog>().FirstOrDefault();
-                if (d != null)
-                {
-                    lines = new string[] { d.Text }.Concat(d.Controls[0].Controls.Cast<Control>().Select(l => l.Text)).ToArray();
-                    d.Close();
-                }
-            };
-            timer.Start();
-            search(shop);
-            timer.Stop();
-            return lines;
+            return Shelf.closingDialog(delegate { search(shop); });
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace VL1.Interface.Components.Prefs
             }
         }
 
-        public void save(string path)
+        public bool save(string path)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("viewType=" + viewType + "\n");
@@ -60,7 +60,7 @@ namespace VL1.Interface.Components.Prefs
             sb.Append("updateRemindersPeriodically=" + updateRemindersPeriodically + "\n");
             sb.Append("showImagesInTable=" + showImagesInTable + "\n");
             sb.Append("getAmazonReviews=" + getAmazonReviews + "\n");
-            FileHelper.writeFile(path, sb.ToString());
+            return FileHelper.writeFile(path, sb.ToString());
         }
     }
 }
