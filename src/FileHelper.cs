@@ -184,7 +184,8 @@ namespace VL1 {
 					GZipStream ss = new GZipStream(destinationMemeoryStream, CompressionMode.Decompress);
 					//make file
 					prepareToWriteFile(pathToUnzipTo);
-					FileStream destination = System.IO.File.OpenWrite(pathToUnzipTo);
+					// A file already there is replaced whole, however long it was.
+					FileStream destination = new FileStream(pathToUnzipTo, FileMode.Create);
 					int byteFromFile;
 					DateTime nowx = DateTime.Now;
 					while ((byteFromFile = ss.ReadByte()) != -1) { destination.WriteByte((byte)byteFromFile); }

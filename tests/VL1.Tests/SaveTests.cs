@@ -105,6 +105,17 @@ namespace VL1.Tests
         }
 
         [Fact]
+        public void DecompressReplacesALongerFileOfTheSameName()
+        {
+            string dir = Startup.dir + "temp/packed/";
+            FileHelper.writeFile(dir + "collection.vl", "short");
+            Assert.True(FileHelper.compress(dir, Startup.dir + "packed.col"));
+            FileHelper.writeFile(dir + "collection.vl", "a longer text than before");
+            Assert.True(FileHelper.decompress(Startup.dir + "packed.col", dir));
+            Assert.Equal("short", File.ReadAllText(dir + "collection.vl"));
+        }
+
+        [Fact]
         public void RecordsSortByNameFromAToZ()
         {
             Genre[] genres = { new Genre("Poetry"), new Genre("Drama"), new Genre("Fantasy") };
