@@ -347,14 +347,12 @@ namespace VL1
 				
 				try
 				{
-					// If rec.vl fails to load, recommend stays null, and close then throws at
-					// recommend.save. That exception is caught there, so the remaining steps of
-					// close, including removing the temp folder, are skipped.
 					recommend = new Recommend(Application.StartupPath + "\\rec.vl");
 				}
 				catch (Exception)
 				{
-					// ignore and continue without loaded Recommends
+					// ignore and continue with no Recommends, so close still has them to save
+					recommend = new Recommend("");
 				}
 				
 				return true;

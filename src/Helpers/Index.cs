@@ -141,7 +141,7 @@ using System.Text;
 
             // Out-of-range indexes fall through and leave the array as it is.
             if (array.Length != 0 &&
-                    index < array.Length)
+                    0 <= index && index < array.Length)
             {
                 int[] a = new int[array.Length - 1];
 

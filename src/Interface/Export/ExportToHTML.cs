@@ -168,6 +168,10 @@ namespace VL1.Interface.Export
                                 // markup pointing at the copy.
                                 page = page.Replace(tags[j][0], this.copyMedia(author.coverPic));
                             }
+                            else
+                            {
+                                page = page.Replace(tags[j][0], "");
+                            }
                         }
                         else if (tags[j][2].ToLower().CompareTo("books") == 0)
                         {
