@@ -93,9 +93,10 @@ namespace VL1 {
 			/// </summary>
 			public static string pathRelativeTo(string path, string relativeTo) { if (path.StartsWith(relativeTo)) { return path.Substring(relativeTo.Length); } return path; }
 			public static bool compress(string dirToCompress, string locationOfCompressedFile) {
+				FileStream compressedFile = null;
 				try {
 					//make file
-					FileStream compressedFile = new FileStream(locationOfCompressedFile, FileMode.Create);
+					compressedFile = new FileStream(locationOfCompressedFile, FileMode.Create);
 					//now write file list
 					StringBuilder sb = new StringBuilder();
 					string[] fileList = listFiles(dirToCompress, true);
@@ -112,10 +113,11 @@ namespace VL1 {
 					//close
 					compressedFile.Close();
 					return true;
-				} catch (Exception) { return false; }
+				} catch (Exception) { return false; } finally { if (compressedFile != null) { compressedFile.Close(); } }
 			}
 			//DECOMPRESS
 			public static bool decompress(string zipFile, string dirToDecompressTo) {
+				FileStream fs = null;
 				//do this the lazy way...
 				try {
 					//first split into blocks to get file list
@@ -127,7 +129,7 @@ namespace VL1 {
 					// mismatch means the archive cannot be split reliably.
 					if (fileBlocks.Length - 1 != fileList.Length) { return false; } //if array lengths dont match, then failed.
 					//get byte stream
-					FileStream fs = new FileStream(zipFile, FileMode.Open);
+					fs = new FileStream(zipFile, FileMode.Open);
 					int[] blockIndexes = getBlockIndexes(fs);
 					//decompress each file
 					for (int i = 0; i < fileList.Length; i++) {
@@ -144,7 +146,7 @@ namespace VL1 {
 					//close reader
 					fs.Close();
 					return true;
-				} catch (Exception) { return false; }
+				} catch (Exception) { return false; } finally { if (fs != null) { fs.Close(); } }
 			}
 			private static bool isInsideFolder(string path, string folder) {
 				try {
@@ -175,6 +177,7 @@ namespace VL1 {
 				} catch (Exception) { return new byte[0]; }
 			}
 			public static void ungzipFile(string pathToUnzipTo, System.IO.FileStream compressedData, int length) {
+				FileStream destination = null;
 				try {
 					MemoryStream destinationMemeoryStream = new MemoryStream();
 					// Reads exactly length bytes. A ReadByte of -1 at end of stream would be
@@ -185,7 +188,7 @@ namespace VL1 {
 					//make file
 					prepareToWriteFile(pathToUnzipTo);
 					// A file already there is replaced whole, however long it was.
-					FileStream destination = new FileStream(pathToUnzipTo, FileMode.Create);
+					destination = new FileStream(pathToUnzipTo, FileMode.Create);
 					int byteFromFile;
 					DateTime nowx = DateTime.Now;
 					while ((byteFromFile = ss.ReadByte()) != -1) { destination.WriteByte((byte)byteFromFile); }
@@ -193,7 +196,7 @@ namespace VL1 {
 					destination.Close();
 					DateTime now = DateTime.Now;
 					Console.WriteLine("It took " + (now.Ticks - nowx.Ticks) + " something to load " + pathToUnzipTo);
-				} catch (Exception) { }
+				} catch (Exception) { } finally { if (destination != null) { destination.Close(); } }
 			}
 			
 			public static byte[] growByteArray(byte[] main, int chr) {
@@ -217,14 +220,16 @@ namespace VL1 {
 				return ret.toArray();
 			}
 			public static bool downloadFile(string address, string locationToSaveTo) {
+				Stream dataStream = null;
+				FileStream fileToBeSaved = null;
 				try {
 					//prepare
 					prepareToWriteFile(locationToSaveTo);
 					//download
 					WebRequest request = WebRequest.Create(address);
-					Stream dataStream = request.GetResponse().GetResponseStream();
+					dataStream = request.GetResponse().GetResponseStream();
 				//save to file
-					FileStream fileToBeSaved = new FileStream(locationToSaveTo, FileMode.Create);
+					fileToBeSaved = new FileStream(locationToSaveTo, FileMode.Create);
 					int byteFromString;
 					while((byteFromString = dataStream.ReadByte()) != -1) { fileToBeSaved.WriteByte((byte)byteFromString); }
 				//end
@@ -232,6 +237,7 @@ namespace VL1 {
 					fileToBeSaved.Close();
 					return true;
 				} catch (Exception theException) { if (theException.Message.EndsWith("because it is being used by another process.")) { return true; } return false; }
+				finally { if (dataStream != null) { dataStream.Close(); } if (fileToBeSaved != null) { fileToBeSaved.Close(); } }
 			}
 		}
 	}
