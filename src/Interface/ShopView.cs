@@ -128,7 +128,7 @@ namespace VL1.Interface
         private void showResults()
         {
             if (results != null)
-                content.Controls.Remove(results);
+                results.Dispose();
             results = new BookTable(helper.aBCDone(), "Import", main);
             results.Dock = DockStyle.Fill;
             content.Controls.Add(results);

@@ -81,15 +81,17 @@ namespace VL1.Tests
             main.prefs.getAmazonReviews = false;
             shop.title.Text = "hobbit";
             search(shop);
-            Assert.Equal("The Hobbit;", titles(hits(shop, null)));
+            BookTable first = hits(shop, null);
+            Assert.Equal("The Hobbit;", titles(first));
             Assert.Equal(0, shop.results.panel.getBookAtRow(0).review.size());
             main.prefs.getAmazonReviews = true;
 
             shop.title.Text = "";
             shop.author.Text = "Frank Herbert";
             search(shop);
-            BookTable t = hits(shop, shop.results);
+            BookTable t = hits(shop, first);
             Assert.Equal("Children of Dune;Dune;Dune Messiah;", titles(t));
+            Assert.True(first.IsDisposed);
             Book dune = t.panel.getBookAtRow(1);
             Assert.Equal(3, dune.media.size());
             Assert.NotEqual(-1, dune.coverPic);
