@@ -146,7 +146,7 @@ namespace VL1.Helpers
 			if (tag == null) return false;
 			for (int i = 0; i < tag.size(); i++)
 			{
-				if (tag.get_Renamed(i).name.CompareTo("Errors") == 0) return false;
+				if (tag.get(i).name.CompareTo("Errors") == 0) return false;
 			}
 			return true;
 		}
@@ -156,21 +156,21 @@ namespace VL1.Helpers
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "Title" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public String isbn(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "ISBN" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public String format(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "Binding" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public int pages(XMLDoc d)
 		{
@@ -178,42 +178,42 @@ namespace VL1.Helpers
 			Tag t = d.getTag(structure);
 			if (t == null) return 0;
 			// NumberOfPages must be an integer string, or Int32.Parse throws.
-			return Int32.Parse(t.value_Renamed);
+			return Int32.Parse(t.value);
 		}
 		public String publisher(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "Publisher" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public String datePublished(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "PublicationDate" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public String edition(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "Edition" };
 			Tag t = d.getTag(structure);
 			if (t == null) return "";
-			return t.value_Renamed;
+			return t.value;
 		}
 		public Double currentPrice(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "OfferSummary", "LowestNewPrice", "FormattedPrice" };
 			Tag t = d.getTag(structure);
 			if (t == null) return 0;
-			return formatPrice(t.value_Renamed);
+			return formatPrice(t.value);
 		}
 		public Double pricePaid(XMLDoc d)
 		{
 			String[] structure = new String[] { "?xml", "ItemLookupResponse", "Items", "Item", "ItemAttributes", "ListPrice", "FormattedPrice" };
 			Tag t = d.getTag(structure);
 			if (t == null) return 0;
-			return formatPrice(t.value_Renamed);
+			return formatPrice(t.value);
 		}
 		public int[] review(XMLDoc d)
 		{
@@ -224,7 +224,7 @@ namespace VL1.Helpers
 			int[] reviews = new int[t2.Length];
 			for (int i = 0; i < t2.Length; i++)
 			{
-				reviews[i] = amazonCollection.ds.notes.add(new Note(replaceSpecialChars(t2[i].value_Renamed)));
+				reviews[i] = amazonCollection.ds.notes.add(new Note(replaceSpecialChars(t2[i].value)));
 			}
 			return reviews;
 		}
@@ -248,14 +248,14 @@ namespace VL1.Helpers
 					for (; count < arr2.Length; count++)
 					{
 						retarr[count] = new String[2];
-						retarr[count][0] = arr2[count].value_Renamed;
+						retarr[count][0] = arr2[count].value;
 						retarr[count][1] = (String)(arr2[count].extra[0]);
 					}
 				}
 				for (int i = 0; i < arr.Length; i++)
 				{
 					retarr[count] = new String[2];
-					retarr[count][0] = arr[i].value_Renamed;
+					retarr[count][0] = arr[i].value;
 					retarr[count][1] = "Author";
 					count++;
 				}
@@ -298,7 +298,7 @@ namespace VL1.Helpers
 					if (t == null) return "";
 				}
 			}
-			return t.value_Renamed;
+			return t.value;
 		}
 		public String tryToGetMediumImageAddress(XMLDoc d)
 		{
@@ -314,7 +314,7 @@ namespace VL1.Helpers
 					if (t == null) return "";
 				}
 			}
-			return t.value_Renamed;
+			return t.value;
 		}
 		/*
 		 * Some entries will have only a small image, others have only a large image.
@@ -334,7 +334,7 @@ namespace VL1.Helpers
 					if (t == null) return "";
 				}
 			}
-			return t.value_Renamed;
+			return t.value;
 		}
 
 		/*

@@ -174,7 +174,7 @@ namespace VL1.Helpers
 				string[] returnU = new string[assets.Length];
 				for (int i = 0; i < assets.Length; i++)
 				{
-					returnU[i] = assets[i].get_Renamed("ASIN").value_Renamed;
+					returnU[i] = assets[i].get("ASIN").value;
 				}
 				return returnU;
 			}

@@ -32,7 +32,7 @@ namespace VL1.Helpers
         public static bool isValidLookupResponse(XMLDoc doc)
         {
             Tag tag = doc.getTag(new string[] { "?xml", "ItemSearchResponse", "Items", "Request" });
-            return tag != null && tag.get_Renamed("Errors") == null;
+            return tag != null && tag.get("Errors") == null;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace VL1.Helpers
                 return null;
             Tag t = root;
             for (int i = 1; i < path.Length && t != null; i++)
-                t = t.get_Renamed(path[i]);
+                t = t.get(path[i]);
             return t;
         }
 
@@ -55,20 +55,20 @@ namespace VL1.Helpers
     }
 
     /// <summary>
-    /// An element: its name, its text (value_Renamed), its attribute values (extra) and its child
+    /// An element: its name, its text (value), its attribute values (extra) and its child
     /// elements.
     /// </summary>
     public class Tag
     {
         public string name;
-        public string value_Renamed;
+        public string value;
         public object[] extra;
         private Vector children;
 
         public Tag(string name)
         {
             this.name = name;
-            this.value_Renamed = "";
+            this.value = "";
             this.extra = new object[0];
             this.children = new Vector();
         }
@@ -83,7 +83,7 @@ namespace VL1.Helpers
                 if (n is XmlElement)
                     add(new Tag((XmlElement)n));
                 else if (n is XmlText || n is XmlCDataSection)
-                    value_Renamed += n.Value;
+                    value += n.Value;
             }
         }
 
@@ -97,7 +97,7 @@ namespace VL1.Helpers
             return children.size();
         }
 
-        public Tag get_Renamed(int i)
+        public Tag get(int i)
         {
             return (Tag)children.elementAt(i);
         }
@@ -105,11 +105,11 @@ namespace VL1.Helpers
         /// <summary>
         /// The first child of that name, or null.
         /// </summary>
-        public Tag get_Renamed(string childName)
+        public Tag get(string childName)
         {
             for (int i = 0; i < size(); i++)
-                if (get_Renamed(i).name.CompareTo(childName) == 0)
-                    return get_Renamed(i);
+                if (get(i).name.CompareTo(childName) == 0)
+                    return get(i);
             return null;
         }
 
@@ -120,8 +120,8 @@ namespace VL1.Helpers
         {
             Vector found = new Vector();
             for (int i = 0; i < size(); i++)
-                if (get_Renamed(i).name.CompareTo(childName) == 0)
-                    found.add(get_Renamed(i));
+                if (get(i).name.CompareTo(childName) == 0)
+                    found.add(get(i));
             return toArray(found);
         }
 
@@ -140,9 +140,9 @@ namespace VL1.Helpers
         {
             for (int i = 0; i < size(); i++)
             {
-                if (get_Renamed(i).name.CompareTo(tagName) == 0)
-                    found.add(get_Renamed(i));
-                get_Renamed(i).find(tagName, found);
+                if (get(i).name.CompareTo(tagName) == 0)
+                    found.add(get(i));
+                get(i).find(tagName, found);
             }
         }
     }

@@ -131,7 +131,7 @@ namespace VL1.Tests
             XMLDoc doc = new XMLDoc("<a:ItemLookupResponse xmlns:a='urn:x'><a:Items><a:Request/><a:Item>"
                 + "<a:Creator Role='Editor'>Ann</a:Creator></a:Item></a:Items></a:ItemLookupResponse>");
             Assert.True(AmazonBookCollection.isValidResponse(doc));
-            Assert.Equal("Ann", doc.getFirst("Creator").value_Renamed);
+            Assert.Equal("Ann", doc.getFirst("Creator").value);
             Assert.Equal("Editor", doc.getFirst("Creator").extra[0]);
             Assert.Null(doc.getTags("Author"));
             Assert.Empty(doc.getFirst("Item").getTagArray("Author"));
