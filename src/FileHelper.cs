@@ -157,8 +157,8 @@ namespace VL1 {
 					return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
 				} catch (Exception) { return false; }
 			}
-			private static string[] getVLCollectionBlocks(string file) { string[] zstring = { "EOBlocK" }; return file.Split(zstring, StringSplitOptions.RemoveEmptyEntries); }
-			public static string[] getFileNamesFromBlock(string block) { char[] cstring = { '`' }; return block.Split(cstring, StringSplitOptions.RemoveEmptyEntries); }
+			private static string[] getVLCollectionBlocks(string file) { string[] separators = { "EOBlocK" }; return file.Split(separators, StringSplitOptions.RemoveEmptyEntries); }
+			public static string[] getFileNamesFromBlock(string block) { char[] separators = { '`' }; return block.Split(separators, StringSplitOptions.RemoveEmptyEntries); }
 			public static byte[] gzipFile(string fileName) {
 				try {
 					byte[] ret, fileContents = readFileToByteArray(fileName);

@@ -37,7 +37,7 @@ namespace VL1.Col
         {
             FileHelper.delDir(dir);
             FileHelper.decompress(path, dir);
-            string[] zstring = { RecordKeeper.entryBreak() }, x = FileHelper.readFile(dir + "collection.vl").Split(zstring, StringSplitOptions.None);
+            string[] separators = { RecordKeeper.entryBreak() }, x = FileHelper.readFile(dir + "collection.vl").Split(separators, StringSplitOptions.None);
             name = RecordKeeper.unreplaceBreaks(x[0]);
             ds.isOpen = Boolean.Parse(x[1]);
             ds.load(dir);

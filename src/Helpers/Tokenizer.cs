@@ -13,8 +13,8 @@ namespace VL1.Helpers
 
         public Tokenizer(string text, string delimiter)
         {
-            string[] zstring = { delimiter };
-            tokens = text.Split(zstring, StringSplitOptions.RemoveEmptyEntries);
+            string[] separators = { delimiter };
+            tokens = text.Split(separators, StringSplitOptions.RemoveEmptyEntries);
             position = 0;
         }
 

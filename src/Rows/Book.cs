@@ -145,7 +145,7 @@ namespace VL1.Rows
             try
             {
                 // StringSplitOptions.None keeps empty fields, such as a blank edition, in place.
-                string[] zstring = { RecordKeeper.entryBreak() }, x = file.Split(zstring, StringSplitOptions.None);
+                string[] separators = { RecordKeeper.entryBreak() }, x = file.Split(separators, StringSplitOptions.None);
                 this.id = Int32.Parse(x[0]);
                 this.title = RecordKeeper.unreplaceBreaks(x[1]);
                 this.catalogType = Int32.Parse(x[2]);

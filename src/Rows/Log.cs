@@ -28,7 +28,7 @@ namespace VL1.Rows
 
         public void load(String s)
         {
-            string[] zstring = { RecordKeeper.entryBreak() }, x = s.Split(zstring, StringSplitOptions.None);
+            string[] separators = { RecordKeeper.entryBreak() }, x = s.Split(separators, StringSplitOptions.None);
             this.bookID = Int32.Parse(x[0]);
             this.collectionName = RecordKeeper.unreplaceBreaks(x[1]);
             this.pages = Int32.Parse(x[2]);

@@ -43,7 +43,7 @@ namespace VL1.Rows
         {
             try
             {
-                string[] zstring = { RecordKeeper.entryBreak() }, x = file.Split(zstring, StringSplitOptions.None);
+                string[] separators = { RecordKeeper.entryBreak() }, x = file.Split(separators, StringSplitOptions.None);
                 this.id = Int32.Parse(x[0]);
                 this.descr = RecordKeeper.unreplaceBreaks(x[1]);
                 this.location = RecordKeeper.unreplaceBreaks(x[2]);

@@ -53,7 +53,7 @@ namespace VL1.Rows
         {
             try
             {
-                string[] zstring = { RecordKeeper.entryBreak() }, x = file.Split(zstring, StringSplitOptions.None);
+                string[] separators = { RecordKeeper.entryBreak() }, x = file.Split(separators, StringSplitOptions.None);
                 this.id = Int32.Parse(x[0]);
                 this.coverPic = Int32.Parse(x[1]);
                 this.name = RecordKeeper.unreplaceBreaks(x[2]);
