@@ -179,23 +179,23 @@ namespace VL1 {
 			public static void ungzipFile(string pathToUnzipTo, System.IO.FileStream compressedData, int length) {
 				FileStream destination = null;
 				try {
-					MemoryStream destinationMemeoryStream = new MemoryStream();
+					MemoryStream destinationMemoryStream = new MemoryStream();
 					// Reads exactly length bytes. A ReadByte of -1 at end of stream would be
 					// stored as 255.
-					for (int i = 0; i < length; i++) { destinationMemeoryStream.WriteByte((byte)compressedData.ReadByte()); }
-					destinationMemeoryStream.Position = 0;
-					GZipStream ss = new GZipStream(destinationMemeoryStream, CompressionMode.Decompress);
+					for (int i = 0; i < length; i++) { destinationMemoryStream.WriteByte((byte)compressedData.ReadByte()); }
+					destinationMemoryStream.Position = 0;
+					GZipStream ss = new GZipStream(destinationMemoryStream, CompressionMode.Decompress);
 					//make file
 					prepareToWriteFile(pathToUnzipTo);
 					// A file already there is replaced whole, however long it was.
 					destination = new FileStream(pathToUnzipTo, FileMode.Create);
 					int byteFromFile;
-					DateTime nowx = DateTime.Now;
+					DateTime start = DateTime.Now;
 					while ((byteFromFile = ss.ReadByte()) != -1) { destination.WriteByte((byte)byteFromFile); }
 					ss.Close();
 					destination.Close();
 					DateTime now = DateTime.Now;
-					Console.WriteLine("It took " + (now.Ticks - nowx.Ticks) + " something to load " + pathToUnzipTo);
+					Console.WriteLine("It took " + (now.Ticks - start.Ticks) + " something to load " + pathToUnzipTo);
 				} catch (Exception) { } finally { if (destination != null) { destination.Close(); } }
 			}
 			
@@ -212,11 +212,11 @@ namespace VL1 {
 			public static byte[] stringToByteArray(string s) { byte[] toret = new byte[s.Length]; for(int i=0;i<toret.Length;i++) { toret[i] = Convert.ToByte(s[i]); } return toret; }
 			public static void printByteArray(byte[] array) { for (int i = 0; i < array.Length; i++) { } }
 			public static int[] getBlockIndexes(FileStream file) {
-				long oldPos = file.Position; file.Position = 0; byte[] file_ = new byte[file.Length]; file.Read(file_, 0, file_.Length);
+				file.Position = 0; byte[] bytes = new byte[file.Length]; file.Read(bytes, 0, bytes.Length);
 				Index ret = new Index();
 				// Scans the raw bytes for the seven-byte marker and records its start. Skipping
 				// ahead after a match stops overlapping hits inside the same marker.
-				for (int i = 0; i < file_.Length - 6; i++) { if (file_[i] == 69 && file_[i + 1] == 79 && file_[i + 2] == 66 && file_[i + 3] == 108 && file_[i + 4] == 111 && file_[i + 5] == 99 && file_[i + 6] == 75) { ret.add(i); i += 7; } }
+				for (int i = 0; i < bytes.Length - 6; i++) { if (bytes[i] == 69 && bytes[i + 1] == 79 && bytes[i + 2] == 66 && bytes[i + 3] == 108 && bytes[i + 4] == 111 && bytes[i + 5] == 99 && bytes[i + 6] == 75) { ret.add(i); i += 7; } }
 				return ret.toArray();
 			}
 			public static bool downloadFile(string address, string locationToSaveTo) {
