@@ -1,7 +1,6 @@
 using System;
 using VL1.Col;
 using System.Threading;
-using Padding = System.Windows.Forms.Padding;
 using System.Diagnostics;
 
 namespace VL1.Helpers
@@ -168,15 +167,15 @@ namespace VL1.Helpers
             XMLDoc amazonDocument = new XMLDoc(SupportClass.makeRequest(amazonRequest));
             if (SupportClass.isValidLookupResponse(amazonDocument))
 			{
-                string[] reqs = new string[]{"?xml", "ItemSearchResponse", "Items"};
-				Tag tag = amazonDocument.getTag(reqs);
-                Tag[] assets = tag.getTagArray("Item");
-				string[] returnU = new string[assets.Length];
-				for (int i = 0; i < assets.Length; i++)
+                string[] structure = new string[]{"?xml", "ItemSearchResponse", "Items"};
+				Tag tag = amazonDocument.getTag(structure);
+                Tag[] items = tag.getTagArray("Item");
+				string[] asins = new string[items.Length];
+				for (int i = 0; i < items.Length; i++)
 				{
-					returnU[i] = assets[i].get("ASIN").value;
+					asins[i] = items[i].get("ASIN").value;
 				}
-				return returnU;
+				return asins;
 			}
 			else
 			{
@@ -198,15 +197,15 @@ namespace VL1.Helpers
 		/// </summary>
 		private string parametersToString(string[] parameters)
 		{
-			string returnS = "";
+			string terms = "";
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				if (parameters[i].CompareTo("") != 0)
 				{
-					returnS += formatForWeb(parameters[i]) + "+";
+					terms += formatForWeb(parameters[i]) + "+";
 				}
 			}
-			return returnS;
+			return terms;
 		}
 		
 		private string formatForWeb(string s)
