@@ -25,7 +25,7 @@ namespace VL1.Helpers
 
 		double incr, percentDone;
 
-		// AmazonBookCollection contructor
+		// AmazonBookCollection constructor
 		public AmazonBookCollection(String[] isbns,
 			Progressible controller, Boolean getImages,Boolean getReviews)
 		{
@@ -235,27 +235,27 @@ namespace VL1.Helpers
 		/// </summary>
 		public string[][] author(XMLDoc d)
 		{
-			Tag[] arr = d.getTags("Author");
-			Tag[] arr2 = d.getTags("Creator");
+			Tag[] authorTags = d.getTags("Author");
+			Tag[] creatorTags = d.getTags("Creator");
 			string[][] retarr = new String[0][];
-			if (arr != null)
+			if (authorTags != null)
 			{
 				int count = 0;
-				retarr = new string[arr.Length][];
-				if (arr2 != null)
+				retarr = new string[authorTags.Length][];
+				if (creatorTags != null)
 				{
-					retarr = new string[arr.Length + arr2.Length][];
-					for (; count < arr2.Length; count++)
+					retarr = new string[authorTags.Length + creatorTags.Length][];
+					for (; count < creatorTags.Length; count++)
 					{
 						retarr[count] = new String[2];
-						retarr[count][0] = arr2[count].value;
-						retarr[count][1] = (String)(arr2[count].extra[0]);
+						retarr[count][0] = creatorTags[count].value;
+						retarr[count][1] = (String)(creatorTags[count].extra[0]);
 					}
 				}
-				for (int i = 0; i < arr.Length; i++)
+				for (int i = 0; i < authorTags.Length; i++)
 				{
 					retarr[count] = new String[2];
-					retarr[count][0] = arr[i].value;
+					retarr[count][0] = authorTags[i].value;
 					retarr[count][1] = "Author";
 					count++;
 				}
