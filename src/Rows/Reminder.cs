@@ -22,9 +22,9 @@ namespace VL1.Rows
         /// </summary>
         public bool hasExpired()
         {
-            Helpers.Date date = new VL1.Helpers.Date();
+            Date date = new Date();
 
-            if (date.time >= VL1.Helpers.Date.justAfterMidnight(this.expiration))
+            if (date.time >= Date.justAfterMidnight(this.expiration))
                 return true;
 
             return false;
@@ -32,9 +32,9 @@ namespace VL1.Rows
 
         public string save()
         {
-            return id.ToString() + VL1.Table.RecordKeeper.entryBreak() +
-	            VL1.Table.RecordKeeper.replaceBreaks(name) + VL1.Table.RecordKeeper.entryBreak() +
-	            expiration.ToString() + VL1.Table.RecordKeeper.entryBreak();
+            return id.ToString() + RecordKeeper.entryBreak() +
+	            RecordKeeper.replaceBreaks(name) + RecordKeeper.entryBreak() +
+	            expiration.ToString() + RecordKeeper.entryBreak();
         }
 
         /// <summary>
@@ -43,11 +43,11 @@ namespace VL1.Rows
         /// </summary>
         public void load(string s)
         {
-            VL1.Helpers.Tokenizer t = new VL1.Helpers.Tokenizer(s, VL1.Table.RecordKeeper.entryBreak());
+            Tokenizer t = new Tokenizer(s, RecordKeeper.entryBreak());
 
             id = int.Parse(t.NextToken());
             // Undoes replaceBreaks so a name containing the entry break survives the round trip.
-            name = VL1.Table.RecordKeeper.unreplaceBreaks(t.NextToken());
+            name = RecordKeeper.unreplaceBreaks(t.NextToken());
             expiration = double.Parse(t.NextToken());
         }
     }
