@@ -135,10 +135,9 @@ namespace VL1.Interface.Components.Table {
                     case 3:
                         return this.getPublisher().CompareTo(r.getPublisher());
                     case 4:
-                        int thisPrice = this.getPrice();
-                        return (thisPrice.CompareTo(r.getPrice()));
+                        return this.getPrice().CompareTo(r.getPrice());
                     case 5:
-                        return (this.getPages().CompareTo(r.getPages()));
+                        return this.getPages().CompareTo(r.getPages());
                 }
             } catch (Exception) { }
             return 0;
