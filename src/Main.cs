@@ -106,7 +106,7 @@ namespace VL1
 		/// View an author.
 		/// </summary>
 		/// <param name="a">The author to view.</param>
-		/// <param name="c">The CCollection that contains the author.</param>
+		/// <param name="c">The Collection that contains the author.</param>
 		public void viewAuthor(Author a, Collection c)
 		{
 			// A view type of 0 picks the simple view. Any other value picks the full one. Only
@@ -124,8 +124,8 @@ namespace VL1
 		/// <summary>
 		/// View a Book.
 		/// </summary>
-		/// <param name="b">THe Book to view.</param>
-		/// <param name="c">The CCollection that contains the Book.</param>
+		/// <param name="b">The Book to view.</param>
+		/// <param name="c">The Collection that contains the Book.</param>
 		public void viewBook(Book b, Collection c)
 		{
 			if (prefs.viewType == 0)
@@ -146,7 +146,7 @@ namespace VL1
 		/// Show a Book in a given View Type.
 		/// </summary>
 		/// <param name="b">The Book.</param>
-		/// <param name="c">The CCollection that contains the Book.</param>
+		/// <param name="c">The Collection that contains the Book.</param>
 		/// <param name="viewType">The type of View to show the Book.</param>
 		public void viewBook(Book b, Collection c, int viewType)
 		{
@@ -162,7 +162,7 @@ namespace VL1
 		/// View a Character.
 		/// </summary>
 		/// <param name="chr">The Character to view.</param>
-		/// <param name="c">The CCollection that contains the Character.</param>
+		/// <param name="c">The Collection that contains the Character.</param>
 		public void viewChar(Characterr chr, Collection c)
 		{
 			if (prefs.viewType == 0)
@@ -179,7 +179,7 @@ namespace VL1
 		/// View a series.
 		/// </summary>
 		/// <param name="s">The Series.</param>
-		/// <param name="c">The CCollection that contains the Series.</param>
+		/// <param name="c">The Collection that contains the Series.</param>
 		public void viewSeries(Series s, Collection c)
 		{
 			if (prefs.viewType == 0)
@@ -196,7 +196,7 @@ namespace VL1
 		/// View a work.
 		/// </summary>
 		/// <param name="w">The Work.</param>
-		/// <param name="c">The CCollection that contains the Work.</param>
+		/// <param name="c">The Collection that contains the Work.</param>
 		public void viewWork(Work w, Collection c)
 		{
 			if (prefs.viewType == 0)
@@ -214,7 +214,7 @@ namespace VL1
 		/// Add a Book to the Reading Log.
 		/// </summary>
 		/// <param name="b">The Book.</param>
-		/// <param name="c">The CCollection that contains the Book.</param>
+		/// <param name="c">The Collection that contains the Book.</param>
 		public void addToReadingLog(Book b, Collection c)
 		{
 			// The log entry keeps the book's id, the collection's name and the page count.

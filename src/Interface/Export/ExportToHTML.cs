@@ -1044,7 +1044,7 @@ namespace VL1.Interface.Export
         }
 
         /// <summary>Returns the location of a filename.</summary>
-        /// <param name="type">A letter reresenting the type.</param>
+        /// <param name="type">A letter representing the type.</param>
         /// <param name="id">The id.</param>
         /// <returns>A location of a file.</returns>
         private string getFileName(char type, int id)
